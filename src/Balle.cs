@@ -77,9 +77,7 @@ public class Balle : MonoBehaviour
             direction.y = -direction.y;
         }
 
-        // The top and right tests subtract only radius / 2, so the ball turns or scores later on
-        // those sides than on the bottom and left.
-        if (transform.position.y > GameManager.hautDroit.y - (radius / 2) && direction.y > 0)
+        if (transform.position.y > GameManager.hautDroit.y - radius && direction.y > 0)
         {
             direction.y = -direction.y;
         }
@@ -91,7 +89,7 @@ public class Balle : MonoBehaviour
             GameObject.Find("GameManager").GetComponent<GameManager>().ButJoueurDroite();
         }
 
-        if (transform.position.x > GameManager.hautDroit.x - (radius / 2) && direction.x > 0)
+        if (transform.position.x > GameManager.hautDroit.x - radius && direction.x > 0)
         {
             GameObject.Find("GameManager").GetComponent<GameManager>().ButJoueurGauche();
         }

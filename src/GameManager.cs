@@ -15,7 +15,6 @@ public class GameManager : MonoBehaviour
     private float vitesseRaquette = 25f;
     private int Niveau = 1;
     private GameObject objetBalle;
-    private GameObject objetRaquette;
     public Balle balle;
     public Raquette raquette;
     public Raquette raquetteG;
@@ -60,10 +59,7 @@ public class GameManager : MonoBehaviour
 
         Instantiate(balle);
 
-        // Tag lookups return only one object, so SendMessage through objetRaquette reaches just
-        // one of the two paddles.
         objetBalle = GameObject.FindGameObjectWithTag("Balle");
-        objetRaquette = GameObject.FindGameObjectWithTag("Raquette");
 
     }
 
@@ -202,7 +198,8 @@ public class GameManager : MonoBehaviour
             vitesseRaquette += 5;
             Niveau = ((int)vitesseBalle / 5) - 2;
             objetBalle.SendMessage("SetVitesse", vitesseBalle);
-            objetRaquette.SendMessage("SetVitesse", vitesseRaquette);
+            raquetteG.SetVitesse(vitesseRaquette);
+            raquetteD.SetVitesse(vitesseRaquette);
         }
     }
 
@@ -216,13 +213,15 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Resets only the ball speed; vitesseRaquette keeps its raised value. The callers reset the
-    /// score separately.
+    /// Resets the ball and paddle speeds. The callers reset the score separately.
     /// </summary>
     public void InitNiveau()
     {
         Niveau = 1;
         vitesseBalle = 15f;
+        vitesseRaquette = 25f;
+        raquetteG.InitVitesse();
+        raquetteD.InitVitesse();
         raquetteG.Init(false);
         raquetteD.Init(true);
     }
