@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -10,7 +9,7 @@ using Xunit;
 /// </summary>
 public class JeuTests
 {
-    private const float Pas = 1e-3f;
+    private const float Ecart = 1e-3f;
     private readonly StringWriter sortie = new StringWriter();
 
     public JeuTests()
@@ -63,11 +62,15 @@ public class JeuTests
         }
     }
 
-    private static void Marquer(int points)
+    private static void Marquer(int gauche, int droite)
     {
-        for (int i = 0; i < points; i++)
+        for (int i = 0; i < gauche; i++)
         {
             Gestionnaire.ButJoueurGauche();
+        }
+        for (int i = 0; i < droite; i++)
+        {
+            Gestionnaire.ButJoueurDroite();
         }
     }
 
@@ -81,18 +84,19 @@ public class JeuTests
         return (MathF.Round(Math.Abs(Balle.position.x - x) * 60, 2), MathF.Round((Gauche.position.y - g) * 60, 2), MathF.Round((Droite.position.y - d) * 60, 2));
     }
 
+    // combien de fois le moteur a affiche ce texte
     private int Lignes(string texte)
     {
-        return Regex.Matches(sortie.ToString(), Regex.Escape(texte)).Count;
+        return sortie.ToString().Split(texte).Length - 1;
     }
 
     [Fact]
     public void DepartPlaceLesRaquettesLanceLaBalleEtAfficheLeJeu()
     {
-        Assert.Equal(-(GameManager.hautDroit.x - 0.5f), Gauche.position.x, Pas);
-        Assert.Equal(GameManager.hautDroit.x - 0.5f, Droite.position.x, Pas);
-        Assert.Equal(0.25f, Math.Abs(Balle.position.x), Pas);
-        Assert.Equal(0.25f, Math.Abs(Balle.position.y), Pas);
+        Assert.Equal(-(GameManager.hautDroit.x - 0.5f), Gauche.position.x, Ecart);
+        Assert.Equal(GameManager.hautDroit.x - 0.5f, Droite.position.x, Ecart);
+        Assert.Equal(0.25f, Math.Abs(Balle.position.x), Ecart);
+        Assert.Equal(0.25f, Math.Abs(Balle.position.y), Ecart);
         Assert.Equal(new[]
         {
             "0", "0",
@@ -108,22 +112,22 @@ public class JeuTests
     {
         float pas = 25f / 60;
         Jouer(1, "q");
-        Assert.Equal(pas, Gauche.position.y, Pas);
+        Assert.Equal(pas, Gauche.position.y, Ecart);
         Jouer(1, "w");
-        Assert.Equal(0, Gauche.position.y, Pas);
+        Assert.Equal(0, Gauche.position.y, Ecart);
         Jouer(1, "j");
-        Assert.Equal(pas, Droite.position.y, Pas);
+        Assert.Equal(pas, Droite.position.y, Ecart);
         Jouer(1, "n");
-        Assert.Equal(0, Droite.position.y, Pas);
+        Assert.Equal(0, Droite.position.y, Ecart);
 
         // en haut la raquette ne monte plus mais peut redescendre
         Jouer(20, "q");
         float haut = Gauche.position.y;
         Assert.True(haut > GameManager.hautDroit.y - 1 && haut < GameManager.hautDroit.y);
         Jouer(1, "q");
-        Assert.Equal(haut, Gauche.position.y, Pas);
+        Assert.Equal(haut, Gauche.position.y, Ecart);
         Jouer(1, "w");
-        Assert.Equal(haut - pas, Gauche.position.y, Pas);
+        Assert.Equal(haut - pas, Gauche.position.y, Ecart);
     }
 
     [Fact]
@@ -133,13 +137,13 @@ public class JeuTests
         // au bord qu'elle vise : a y = ±4.8 elle tourne
         Balle.position = new Vector2(0, sens * 4.55f);
         Jouer(1);
-        Assert.Equal(sens * 4.8f, Balle.position.y, Pas);
+        Assert.Equal(sens * 4.8f, Balle.position.y, Ecart);
         Jouer(1);
-        Assert.Equal(sens * 4.55f, Balle.position.y, Pas);
+        Assert.Equal(sens * 4.55f, Balle.position.y, Ecart);
         // puis au bord d'en face
         Balle.position = new Vector2(0, -sens * 4.55f);
         Jouer(2);
-        Assert.Equal(-sens * 4.55f, Balle.position.y, Pas);
+        Assert.Equal(-sens * 4.55f, Balle.position.y, Ecart);
     }
 
     [Fact]
@@ -155,7 +159,7 @@ public class JeuTests
         // un second contact dans le meme choc ne la renvoie pas derriere la raquette
         Balle.gameObject.SendMessage("OnTriggerEnter2D", raquette.GetComponent<Collider2D>());
         Jouer(1);
-        Assert.Equal(x - sens * 0.25f, Balle.position.x, Pas);
+        Assert.Equal(x - sens * 0.25f, Balle.position.x, Ecart);
     }
 
     [Fact]
@@ -179,10 +183,10 @@ public class JeuTests
     [Fact]
     public void TousLesQuatrePointsLeNiveauMonteEtToutVaPlusVite()
     {
-        Marquer(3);
+        Marquer(2, 1);
         Jouer(1);
         Assert.Contains("Niveau 1", Engine.drawn);
-        Marquer(1);
+        Marquer(0, 1);
         Jouer(1);
         Assert.Contains("Niveau 2", Engine.drawn);
         Assert.Equal((20f, 30f, 30f), Vitesses());
@@ -191,7 +195,7 @@ public class JeuTests
     [Fact]
     public void ADixPointsLeGagnantSAfficheEtLeJeuSArrete()
     {
-        Marquer(10);
+        Marquer(10, 0);
         Jouer(1);
         Assert.Contains("Joueur de gauche gagne !", Engine.drawn);
         Assert.Contains(Engine.drawn, texte => texte.StartsWith("Ce jeu a été réalisé par Nordvent"));
@@ -211,7 +215,7 @@ public class JeuTests
     [Fact]
     public void RedemarrerRemetUneNouvellePartie()
     {
-        Marquer(4);
+        Marquer(2, 2);
         Jouer(6, "q", "j");
         Cliquer(640, 36);
         Jouer(1);
@@ -221,7 +225,7 @@ public class JeuTests
         Assert.Equal((15f, 25f, 25f), Vitesses());
 
         // quatre points plus tard, les vitesses sont celles du niveau 2 de la premiere partie
-        Marquer(4);
+        Marquer(4, 0);
         Assert.Equal((20f, 30f, 30f), Vitesses());
     }
 
@@ -234,7 +238,7 @@ public class JeuTests
         Jouer(1);
         Assert.DoesNotContain("Quitter le Jeu", Engine.drawn);
 
-        Marquer(4);
+        Marquer(2, 2);
         Cliquer(640, 96);
         Cliquer(640, 265);
         Jouer(1);
