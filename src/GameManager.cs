@@ -161,7 +161,7 @@ public class GameManager : MonoBehaviour
             }
             else if (!finPartie)
             {
-                OpenUrl("www.nordvent.example");
+                OpenUrl("https://www.nordvent.example");
                 finPartie = true;
             }
             Time.timeScale = 0f;

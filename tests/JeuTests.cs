@@ -204,7 +204,7 @@ public class JeuTests
         Jouer(3, "q");
         Assert.Equal((arret.x, arret.y), (Balle.position.x, Balle.position.y));
         Assert.Equal(0, Gauche.position.y);
-        Assert.Equal(1, Lignes("Application.OpenURL www.nordvent.example"));
+        Assert.Equal(1, Lignes("Application.OpenURL https://www.nordvent.example"));
 
         GameManager.ScoreJoueurG = 0;
         GameManager.ScoreJoueurD = 10;
